@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class menu_button : MonoBehaviour {
+
+	/// <summary>
+	/// Forwards to St.Stobj; nothing happens if no receiver handles menu_button2.
+	/// </summary>
+	void  OnClick (){
+	St.Stobj.SendMessage("menu_button2", SendMessageOptions.DontRequireReceiver);
+	}
+	
+}

@@ -1,0 +1,17 @@
+using Boo.Lang.Runtime;
+
+
+using System;
+
+[System.Serializable]
+public class nextstage_button : UnityEngine.MonoBehaviour {
+	public nextstage_button ()
+	{
+	}
+	
+	public void OnClick ()
+	{
+		// Forwards the click to the stage object. No error occurs if nothing handles the message.
+		GameState.Stobj.SendMessage(@"nextstage_button2", UnityEngine.SendMessageOptions.DontRequireReceiver);
+	}
+}

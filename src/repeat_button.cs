@@ -1,0 +1,17 @@
+using Boo.Lang.Runtime;
+
+
+using System;
+
+[System.Serializable]
+public class repeat_button : UnityEngine.MonoBehaviour {
+	public repeat_button ()
+	{
+	}
+	
+	public void OnClick ()
+	{
+		// Forwards the click to the stage object. No error occurs if nothing handles the message.
+		GameState.Stobj.SendMessage(@"repeat_button2", UnityEngine.SendMessageOptions.DontRequireReceiver);
+	}
+}

@@ -1,0 +1,20 @@
+using Boo.Lang.Runtime;
+
+
+using System;
+
+[System.Serializable]
+public class snail_collider : UnityEngine.MonoBehaviour {
+	public snail_collider ()
+	{
+	}
+	
+	public void OnTriggerEnter (UnityEngine.Collider other)
+	{
+		// Matches on the object name, not its tag.
+		if (object.Equals("attack_coli", ((other.gameObject)).name))
+		{
+			GameState._player.SendMessage(@"BossSnailHit", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using Boo.Lang.Runtime;
+
+using System.Collections;
+
+using System;
+
+[System.Serializable]
+public class snail_dead_collider : UnityEngine.MonoBehaviour {
+	public Boss2 Boss2 = null;
+	
+	public snail_dead_collider ()
+	{
+	}
+	
+	public IEnumerator OnTriggerEnter (UnityEngine.Collider other)
+	{
+		// The collider is off for two seconds, so one hit calls enemy_dead once. The coroutine
+		// continues after the trigger returns.
+		if (object.Equals("damage", other.gameObject.tag))
+		{
+			Boss2.enemy_dead();
+			((UnityEngine.Component)this).collider.enabled = false;
+			yield return new UnityEngine.WaitForSeconds(2);
+			((UnityEngine.Component)this).collider.enabled = true;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using Boo.Lang.Runtime;
+
+
+using System;
+
+[System.Serializable]
+public class snail_delet_collider : UnityEngine.MonoBehaviour {
+	public snail_delet_collider ()
+	{
+	}
+	
+	public void OnTriggerEnter (UnityEngine.Collider other)
+	{
+		if (object.Equals("rigidbody", other.gameObject.tag))
+		{
+			// Removes whole objects tagged rigidbody that reach this collider.
+			UnityEngine.Object.Destroy(((UnityEngine.GameObject)((other.gameObject))));
+		}
+	}
+}
