@@ -66,7 +66,7 @@ public class BGM : MonoBehaviour {
 	public virtual void OneShotBgm (AudioClip bgm) {
 		audio.PlayOneShot(bgm);
 	}
-	public virtual void BgmOn (){
+	public virtual void bgm_on1 (){
 	}
 	
 	public virtual void bgm_off1 (){

@@ -5,9 +5,9 @@ public class BlockBreak : MonoBehaviour {
 	
 	public virtual void OnTriggerEnter( Collider other ){
 		if(other.tag=="enemy_damage"||other.tag=="damage" )	{
-			// DontRequireReceiver lets the block break even when nothing on St.Stobj handles
+			// DontRequireReceiver lets the block break even when nothing on GameState.Stobj handles
 			// CloudDustKan.
-			St.Stobj.SendMessage("CloudDustKan",transform.position,SendMessageOptions.DontRequireReceiver);
+			GameState.Stobj.SendMessage("CloudDustKan",transform.position,SendMessageOptions.DontRequireReceiver);
 			Destroy(this.gameObject);
 		};
 	}

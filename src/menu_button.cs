@@ -3,10 +3,10 @@ using UnityEngine;
 public class menu_button : MonoBehaviour {
 
 	/// <summary>
-	/// Forwards to St.Stobj; nothing happens if no receiver handles menu_button2.
+	/// Forwards to GameState.Stobj; nothing happens if no receiver handles menu_button2.
 	/// </summary>
 	void  OnClick (){
-	St.Stobj.SendMessage("menu_button2", SendMessageOptions.DontRequireReceiver);
+	GameState.Stobj.SendMessage("menu_button2", SendMessageOptions.DontRequireReceiver);
 	}
 	
 }
