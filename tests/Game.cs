@@ -18,11 +18,22 @@ public abstract class Game {
 		Scenes.Register();
 	}
 
-	/// <summary>Loads the scene and runs its first frame, in which the scripts start.</summary>
+	/// <summary>Loads the scene, in which the scripts wake and start, and runs its first frame.</summary>
 	protected static void Load (string scene) {
 		Engine.log.Clear();
 		Engine.Load(Array.IndexOf(Engine.levels, scene));
 		Engine.Frame(0.02f);
+	}
+
+	/// <summary>Loads the scene with a change to its objects made before they wake; no frame runs yet.</summary>
+	protected static void Load (string scene, Action change) {
+		var build = Engine.build;
+		Engine.build = name => {
+			build(name);
+			change();
+		};
+		Engine.Load(Array.IndexOf(Engine.levels, scene));
+		Engine.build = build;
 	}
 
 	/// <summary>Saved data of a player who has launched before.</summary>

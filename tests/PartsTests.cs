@@ -40,9 +40,7 @@ public class PartsTests : Game {
 
 	[Fact]
 	public void WithNoIntroTheLoopPlaysAtOnce () {
-		Engine.Load(1);
-		Get<BGM>("stage").main_stage01_intro = null;
-		Engine.Frame(0.02f);
+		Load("1", () => Get<BGM>("stage").main_stage01_intro = null);
 		var main = Get<AudioSource>("stage");
 		Assert.Equal("main_stage01_loop", main.clip.name);
 		Assert.True(main.loop && main.isPlaying);
@@ -163,10 +161,11 @@ public class PartsTests : Game {
 
 	[Fact]
 	public void Boss1RefusesAFlipWhileItTurns () {
-		Engine.Load(1);
-		Get<Boss1>("Boss1").M_skin = 0.5f;
-		Any("pingleft").transform.localPosition = new Vector3(-0.2f, 0, 0);
-		Any("pingright").transform.localPosition = new Vector3(0.2f, 0, 0);
+		Load("1", () => {
+			Get<Boss1>("Boss1").M_skin = 0.5f;
+			Any("pingleft").transform.localPosition = new Vector3(-0.2f, 0, 0);
+			Any("pingright").transform.localPosition = new Vector3(0.2f, 0, 0);
+		});
 		Assert.Equal(180f, Patrol("Boss1", 2).Max(t => t.x));
 	}
 

@@ -50,7 +50,7 @@ namespace UnityEngine {
 			else loadIndex = index;
 		}
 
-		/// <summary>Drops the current scene, makes the new one's objects and wakes the active ones.</summary>
+		/// <summary>Drops the current scene, makes the new one's objects, wakes the active ones and starts them.</summary>
 		public static void Load (int index) {
 			objects.Clear();
 			routines.Clear();
@@ -61,6 +61,7 @@ namespace UnityEngine {
 			Log("scene " + levels[index]);
 			build(levels[index]);
 			foreach (var o in objects.ToList()) if (o.activeInHierarchy) Activate(o);
+			Starts();
 		}
 
 		/// <summary>Main on scripts not yet awake, then OnEnable and a pending Start on the enabled ones.</summary>
@@ -138,14 +139,7 @@ namespace UnityEngine {
 			frame++;
 			realTime += seconds;
 			Time.deltaTime = seconds * Time.timeScale;
-			while (starting.Count > 0) {
-				var now = starting.ToList();
-				starting.Clear();
-				foreach (var b in now) if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) {
-					b.started = true;
-					Call(b, "Start", null, false);
-				}
-			}
+			Starts();
 			foreach (var a in objects.SelectMany(o => o.components).OfType<AudioSource>())
 				if (a.isPlaying && !a.loop && (a.time += seconds) >= a.clip.length) a.isPlaying = false;
 			Each("Update", null, false);
@@ -155,6 +149,18 @@ namespace UnityEngine {
 				if (!Step(r)) routines.Remove(r);
 			}
 			Gui(null);
+		}
+
+		/// <summary>Start on the enabled scripts that woke since, before their first Update.</summary>
+		static void Starts () {
+			while (starting.Count > 0) {
+				var now = starting.ToList();
+				starting.Clear();
+				foreach (var b in now) if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) {
+					b.started = true;
+					Call(b, "Start", null, false);
+				}
+			}
 		}
 
 		/// <summary>An OnGUI pass, in which the button with that text is tapped; then the end of the frame.</summary>
