@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -68,7 +69,7 @@ public static class Program {
 
 	/// <summary>The typed value converted to the type of the receiver's parameter.</summary>
 	static object Value (GameObject o, string message, string text) {
-		var p = o.components.OfType<MonoBehaviour>().SelectMany(b => b.GetType().GetMethods())
+		var p = o.components.OfType<MonoBehaviour>().SelectMany(b => b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			.Where(m => m.Name == message).SelectMany(m => m.GetParameters()).FirstOrDefault();
 		var t = p == null ? typeof(string) : p.ParameterType;
 		if (t == typeof(GameObject)) return Engine.Find(text);
