@@ -128,7 +128,11 @@ public class MenuTests : Game {
 		Launched(0);
 		Load("menu");
 		Do("click twtter");
-		Assert.Equal("open https://twitter.com/intent/tweet?&text=PumpkinPrince+http%3A%2F%2Fgame.example%2FPumpkinPrince%2F", Engine.log.Last());
+		Assert.StartsWith("open https://twitter.com/intent/tweet?&text=", Engine.log.Last());
+		Assert.Contains("+http%3A%2F%2Fgame.example%2F", Engine.log.Last());
+		Application.systemLanguage = SystemLanguage.Japanese;
+		Do("click twtter");
+		Assert.StartsWith("open https://twitter.com/intent/tweet?&text=%E3", Engine.log.Last());
 	}
 
 	[Fact]

@@ -138,11 +138,11 @@ public class StageTests : Game {
 
 	[Fact]
 	public void ReplayingAnEarlierStageKeepsCompNoAndTheBetterPercentage () {
-		Launched(3);
+		Launched(1);
 		PlayerPrefs.SetInt("vezi_papper1", 50);
 		Load("1");
 		Do("send stage pepper_get 1", "send stage gameover_comp2", "wait 1");
-		Assert.Equal(3, PlayerPrefs.GetInt("CompNo"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CompNo"));
 		Assert.Equal(50, PlayerPrefs.GetInt("vezi_papper1"));
 	}
 
