@@ -20,13 +20,13 @@ public abstract class Game {
 
 	/// <summary>Loads the scene, in which the scripts wake and start, and runs its first frame.</summary>
 	protected static void Load (string scene) {
-		Engine.log.Clear();
-		Engine.Load(Array.IndexOf(Engine.levels, scene));
+		Load(scene, () => {});
 		Engine.Frame(0.02f);
 	}
 
 	/// <summary>Loads the scene with a change to its objects made before they wake; no frame runs yet.</summary>
 	protected static void Load (string scene, Action change) {
+		Engine.log.Clear();
 		var build = Engine.build;
 		Engine.build = name => {
 			build(name);
