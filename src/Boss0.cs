@@ -37,9 +37,9 @@ public class Boss0 : MonoBehaviour {
 			movement.y += velocity.y;
 			// Gravity acts only during a hit jump. If jump_gravity is 0, velocity never drops.
 			if(muteki) velocity.y += Physics.gravity.y * Time.deltaTime * jump_gravity;
-			// Landing is being within 0.1 of the start while not rising. Repeat calls while
-			// resting do nothing because Nomuteki checks muteki_interval.
-			if((Vector3.Distance(_StartPosition, transform.position) < 0.1f)&& movement.y <= 0) StartCoroutine(Nomuteki());
+			// Landing is being within 0.1 of the start, or below it, while not rising. Repeat calls
+			// while resting do nothing because Nomuteki checks muteki_interval.
+			if((Vector3.Distance(_StartPosition, transform.position) < 0.1f || transform.position.y < _StartPosition.y)&& movement.y <= 0) StartCoroutine(Nomuteki());
 			movement = movement / 1f;
 			movement *= Time.deltaTime;
 			transform.position = transform.position + movement;

@@ -123,6 +123,11 @@ public class PartsTests : Game {
 		Assert.True(Any("attackMode").active);
 		Do("send Boss0 enemy_dead", "send Boss0 visible_off");
 		Assert.Equal(new[] { "sent BossHitKan(Boss0) to St_BossFlag, no receiver", "sent enemy_off to Boss0_area, no receiver" }, Engine.log.Skip(Engine.log.Count - 2));
+		// At this speed a step on the way down passes over the 0.1 window around the start.
+		Load("1", () => Get<Boss0>("Boss0").jumpSpeed = 18);
+		Do("send Boss0 HitOnTrigger", "wait 4.5");
+		Assert.False(Any("attackMode").active);
+		Assert.True(Any("Boss0").transform.position.y > -1);
 	}
 
 	/// <summary>The boss's rotation about y and x, frame by frame.</summary>
