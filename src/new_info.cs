@@ -12,7 +12,7 @@ public class new_info : MonoBehaviour {
 	public static string[] str = new string[10];
 	IEnumerator  Start (){
 	long ticks = System.Convert.ToInt64(PlayerPrefs.GetString("datetime"));
-	print((ticks*0.1f));
+	print(ticks*0.1f);
 	// Elapsed ticks divided by 10^7 gives seconds; the panel shows once 172800 seconds, two days,
 	// have passed.
 	if((System.DateTime.Now.Ticks-ticks)/10000000 >= (60*2)*24*60){

@@ -36,49 +36,49 @@ public class new_info_loading : UnityEngine.MonoBehaviour {
 	/// </summary>
 	public IEnumerator Start ()
 	{
-		((UnityEngine.Behaviour)(((UnityEngine.Component)this))).enabled = false;
+		enabled = false;
 		new_info_loading_img.SetActiveRecursively(true);
 		UnityEngine.WWW dl;
 		dl = new UnityEngine.WWW("http://news.example/_new/index.txt");
 		yield return dl;
 		if (!(string.IsNullOrEmpty(dl.error)))
 		{
-			((UnityEngine.Component)(((UnityEngine.Component)(((UnityEngine.Component)this).transform.parent)))).gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			transform.parent.gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		else
 		{
-			string[] data = dl.text.Split(new char[]{ (char)10 }) as string[];
+			string[] data = dl.text.Split('\n');
 			if (data.Length <= 1)
 			{
-				((UnityEngine.Component)(((UnityEngine.Component)(((UnityEngine.Component)this).transform.parent)))).gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				transform.parent.gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				if (object.Equals(UnityEngine.PlayerPrefs.GetString(@"gametitle"), data[8].ToString()))
+				if (UnityEngine.PlayerPrefs.GetString(@"gametitle") == data[8])
 				{
-					((UnityEngine.Component)(((UnityEngine.Component)(((UnityEngine.Component)this).transform.parent)))).gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
+					transform.parent.gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
 					UnityEngine.WWW img = null;
 					// Japanese systems get the Japanese variant of each link. All others get the
 					// default variant.
-					if (object.Equals((UnityEngine.Application.systemLanguage).ToString(), "Japanese"))
+					if (UnityEngine.Application.systemLanguage.ToString() == "Japanese")
 					{
-						img = new UnityEngine.WWW(((string)data[2]));
+						img = new UnityEngine.WWW(data[2]);
 					}
 					else
 					{
-						img = new UnityEngine.WWW(((string)data[1]));
+						img = new UnityEngine.WWW(data[1]);
 					}
 					yield return img;
 					if (!(string.IsNullOrEmpty(img.error)))
 					{
-						((UnityEngine.Component)(((UnityEngine.Component)(((UnityEngine.Component)this).transform.parent)))).gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
+						transform.parent.gameObject.SendMessage(@"new_info_loading_end", UnityEngine.SendMessageOptions.DontRequireReceiver);
 					}
 					else
 					{
-						((UnityEngine.Behaviour)(((UnityEngine.Component)this))).enabled = true;
+						enabled = true;
 						texture = img.texture;
 						t_height = UnityEngine.Screen.height * 0.7f;
 						t_width = t_height;
@@ -89,7 +89,7 @@ public class new_info_loading : UnityEngine.MonoBehaviour {
 						str = data;
 						// Pauses the game while the notice shows. This class never restores
 						// timeScale.
-						UnityEngine.Time.timeScale = ((float)0.0f);
+						UnityEngine.Time.timeScale = 0f;
 					}
 				}
 			}
@@ -103,12 +103,12 @@ public class new_info_loading : UnityEngine.MonoBehaviour {
 		// Set before drawing, so other OnGUI layers can be ordered against this one.
 		UnityEngine.GUI.depth = 1;
 		UnityEngine.Rect posi_siz = new UnityEngine.Rect(posiX, posiY, t_width, t_height);
-		UnityEngine.GUI.DrawTexture(posi_siz, ((UnityEngine.Texture)texture));
+		UnityEngine.GUI.DrawTexture(posi_siz, texture);
 	}
 	
 	public void new_info_demo ()
 	{
-		if (object.Equals((UnityEngine.Application.systemLanguage).ToString(), "Japanese"))
+		if (UnityEngine.Application.systemLanguage.ToString() == "Japanese")
 		{
 			url = str[6];
 		}

@@ -28,7 +28,7 @@ public class prefas : UnityEngine.MonoBehaviour {
 		if (UnityEngine.PlayerPrefs.GetInt(@"prefs_data") == 0)
 		{
 			UnityEngine.PlayerPrefs.SetInt(@"prefs_data", 1);
-			UnityEngine.PlayerPrefs.SetString(@"datetime", ((System.DateTime.Now.Ticks).ToString()));
+			UnityEngine.PlayerPrefs.SetString(@"datetime", System.DateTime.Now.Ticks.ToString());
 			UnityEngine.PlayerPrefs.SetString(@"gametitle", gametitle);
 			if (android)
 			{

@@ -11,12 +11,11 @@ public class rigid_exp_eff : UnityEngine.MonoBehaviour {
 	
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
-		string tag = other.tag;
 		// Only objects tagged Enemy react. The hit position goes along so the enemy knows where
 		// the blast came from.
-		if (object.Equals(tag, @"Enemy"))
+		if (other.tag == @"Enemy")
 		{
-			((UnityEngine.Component)other).gameObject.SendMessage(@"enemy_dead", ((UnityEngine.Component)this).transform.position, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			other.gameObject.SendMessage(@"enemy_dead", transform.position, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

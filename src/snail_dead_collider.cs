@@ -16,12 +16,12 @@ public class snail_dead_collider : UnityEngine.MonoBehaviour {
 	{
 		// The collider is off for two seconds, so one hit calls enemy_dead once. The coroutine
 		// continues after the trigger returns.
-		if (object.Equals("damage", other.gameObject.tag))
+		if (other.gameObject.tag == "damage")
 		{
 			Boss2.enemy_dead();
-			((UnityEngine.Component)this).collider.enabled = false;
+			collider.enabled = false;
 			yield return new UnityEngine.WaitForSeconds(2);
-			((UnityEngine.Component)this).collider.enabled = true;
+			collider.enabled = true;
 		}
 	}
 }

@@ -11,10 +11,10 @@ public class snail_delet_collider : UnityEngine.MonoBehaviour {
 	
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
-		if (object.Equals("rigidbody", other.gameObject.tag))
+		if (other.gameObject.tag == "rigidbody")
 		{
 			// Removes whole objects tagged rigidbody that reach this collider.
-			UnityEngine.Object.Destroy(((UnityEngine.GameObject)((other.gameObject))));
+			Destroy(other.gameObject);
 		}
 	}
 }

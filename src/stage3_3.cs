@@ -12,10 +12,10 @@ public class stage3_3 : UnityEngine.MonoBehaviour {
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
 		// Disabling the collider first makes the animation play once, not on every later contact.
-		if (object.Equals(((UnityEngine.Component)other).tag, "enemy_damage") || object.Equals(((UnityEngine.Component)other).tag, @"damage"))
+		if (other.tag == "enemy_damage" || other.tag == @"damage")
 		{
-			((UnityEngine.Component)this).collider.enabled = false;
-			((UnityEngine.Component)this).animation.Play();
+			collider.enabled = false;
+			animation.Play();
 		}
 	}
 }

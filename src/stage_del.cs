@@ -19,13 +19,13 @@ public class stage_del : UnityEngine.MonoBehaviour {
 	{
 		// The object's name must be an integer stage number, or Parse throws. Stages past CompNo+1
 		// are removed, so CompNo 2 keeps stages 1 to 3.
-		if (UnityEngine.PlayerPrefs.GetInt(@"CompNo") + 1 < System.Int32.Parse((((UnityEngine.Component)this).transform).name))
+		if (UnityEngine.PlayerPrefs.GetInt(@"CompNo") + 1 < System.Int32.Parse(transform.name))
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.GameObject)(((UnityEngine.Component)this).gameObject)));
+			Destroy(gameObject);
 		}
 		else
 		{
-			if (object.Equals((UnityEngine.Application.systemLanguage).ToString(), "Japanese"))
+			if (UnityEngine.Application.systemLanguage.ToString() == "Japanese")
 			{
 				splite.spriteName = "StageNo_ja";
 			}
@@ -42,7 +42,7 @@ public class stage_del : UnityEngine.MonoBehaviour {
 			else
 			{
 				// menu_ngui.vezi_papper is indexed by the stage number taken from the name.
-				label.text = menu_ngui.vezi_papper[System.Int32.Parse((((UnityEngine.Component)this).transform).name)] + "%";
+				label.text = menu_ngui.vezi_papper[System.Int32.Parse(transform.name)] + "%";
 			}
 		}
 	}
