@@ -24,18 +24,16 @@ public class BicGun : MonoBehaviour {
 				// carries over.
 				time_update -= interval;
 				if(Psc.PlayerDir() == 3){
-					float _positionX = positionX;
 					Vector3 _localPosition = transform.localPosition;
-					_localPosition.x = _positionX;
+					_localPosition.x = positionX;
 					transform.localPosition = _localPosition;
 					clone = (GameObject)Instantiate(bullet,transform.position,transform.rotation);
 					clone.collider.rigidbody.AddForce(AddFor);
 				}else{
 					// Mirrored shot: with positionX 0.5 and AddFor (200,50,0), the muzzle moves to
 					// x -0.5 and the force is (-200,50,0). Z force is always 0 here.
-					float __positionX = positionX * -1;
 					Vector3 __localPosition = transform.localPosition;
-					__localPosition.x = __positionX;
+					__localPosition.x = positionX * -1;
 					transform.localPosition = __localPosition;
 					clone = (GameObject)Instantiate(bullet,transform.position,transform.rotation);
 					clone.collider.rigidbody.AddForce(new Vector3(AddFor.x * -1,AddFor.y,0));

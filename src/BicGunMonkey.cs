@@ -20,9 +20,8 @@ public class BicGunMonkey : MonoBehaviour {
 			time_update += Time.deltaTime;
 			if (time_update >= interval) {
 				time_update -= interval;
-				float _positionX = positionX;
 				Vector3 _localPosition = transform.localPosition;
-				_localPosition.x = _positionX;
+				_localPosition.x = positionX;
 				transform.localPosition = _localPosition;
 				clone = (GameObject)Instantiate(bullet,transform.position,transform.rotation);
 				clone.collider.rigidbody.AddForce(AddFor);

@@ -29,9 +29,8 @@ public class Boss0 : MonoBehaviour {
 		time_update += Time.deltaTime;
 		if (time_update >= 0.02f) {
 			time_update -= 0.02f;
-			float _defaultZ = defaultZ;
 			Vector3 _position = transform.position;
-			_position.z = _defaultZ;
+			_position.z = defaultZ;
 			transform.position = _position;
 			movement = Vector3.zero;
 			movement.y += velocity.y;

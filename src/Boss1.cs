@@ -52,9 +52,8 @@ public class Boss1 : MonoBehaviour {
 			_ping_goal = _pingright;
 			break;
 			}
-			float _defaultZ = defaultZ;
 			Vector3 _position = transform.position;
-			_position.z = _defaultZ;
+			_position.z = defaultZ;
 			transform.position = _position;
 			movement = Vector3.zero;
 			play_posi = (_ping_goal - transform.position).normalized;
@@ -81,9 +80,8 @@ public class Boss1 : MonoBehaviour {
 			// 4.
 			if(!MoveStop) transform.position = transform.position + movement;
 			else if(transform.position.y <= 4) {
-				float _positionY = transform.position.y + 0.02f;
 				Vector3 __position = transform.position;
-				__position.y = _positionY;
+				__position.y += 0.02f;
 				transform.position = __position;
 			}
 			// Passing a marker flips MoveSkin's sign, which flips r_boo and so the goal. That is

@@ -99,46 +99,30 @@ public class status_ngui_manager : MonoBehaviour
 			gameover_img.spriteName = "gameover_ja";
 			// With NGUI scaling, localScale is the sprite's pixel size times a factor. Game over
 			// uses 1.4, and pause uses 2 in Japanese versus 1.8 otherwise.
-			var gameoverHeight = stage_interface.GetSprite("gameover_ja").outer.height * 1.4f;
-			var gameoverScaleY = gameover_img.transform.localScale;
-			gameoverScaleY.y = gameoverHeight;
-			gameover_img.transform.localScale = gameoverScaleY;
-			var gameoverWidth = stage_interface.GetSprite("gameover_ja").outer.width * 1.4f;
-			var gameoverScaleX = gameover_img.transform.localScale;
-			gameoverScaleX.x = gameoverWidth;
-			gameover_img.transform.localScale = gameoverScaleX;
+			var gameoverScale = gameover_img.transform.localScale;
+			gameoverScale.y = stage_interface.GetSprite("gameover_ja").outer.height * 1.4f;
+			gameoverScale.x = stage_interface.GetSprite("gameover_ja").outer.width * 1.4f;
+			gameover_img.transform.localScale = gameoverScale;
 			pause_img.spriteName = "pause_ja";
-			var pauseHeight = stage_interface.GetSprite("pause_ja").outer.height * 2;
-			var pauseScaleY = pause_img.transform.localScale;
-			pauseScaleY.y = pauseHeight;
-			pause_img.transform.localScale = pauseScaleY;
-			var pauseWidth = stage_interface.GetSprite("pause_ja").outer.width * 2;
-			var pauseScaleX = pause_img.transform.localScale;
-			pauseScaleX.x = pauseWidth;
-			pause_img.transform.localScale = pauseScaleX;
+			var pauseScale = pause_img.transform.localScale;
+			pauseScale.y = stage_interface.GetSprite("pause_ja").outer.height * 2;
+			pauseScale.x = stage_interface.GetSprite("pause_ja").outer.width * 2;
+			pause_img.transform.localScale = pauseScale;
 			scroll_infinity.spriteName = "scroll";
 			stamp_img2.spriteName = "stamp00";
 		}
 		else
 		{
 			gameover_img.spriteName = "gameover_eu";
-			var gameoverHeight = stage_interface.GetSprite("gameover_eu").outer.height * 1.4f;
-			var gameoverScaleY = gameover_img.transform.localScale;
-			gameoverScaleY.y = gameoverHeight;
-			gameover_img.transform.localScale = gameoverScaleY;
-			var gameoverWidth = stage_interface.GetSprite("gameover_eu").outer.width * 1.4f;
-			var gameoverScaleX = gameover_img.transform.localScale;
-			gameoverScaleX.x = gameoverWidth;
-			gameover_img.transform.localScale = gameoverScaleX;
+			var gameoverScale = gameover_img.transform.localScale;
+			gameoverScale.y = stage_interface.GetSprite("gameover_eu").outer.height * 1.4f;
+			gameoverScale.x = stage_interface.GetSprite("gameover_eu").outer.width * 1.4f;
+			gameover_img.transform.localScale = gameoverScale;
 			pause_img.spriteName = "pause_eu";
-			var pauseHeight = stage_interface.GetSprite("pause_eu").outer.height * 1.8f;
-			var pauseScaleY = pause_img.transform.localScale;
-			pauseScaleY.y = pauseHeight;
-			pause_img.transform.localScale = pauseScaleY;
-			var pauseWidth = stage_interface.GetSprite("pause_eu").outer.width * 1.8f;
-			var pauseScaleX = pause_img.transform.localScale;
-			pauseScaleX.x = pauseWidth;
-			pause_img.transform.localScale = pauseScaleX;
+			var pauseScale = pause_img.transform.localScale;
+			pauseScale.y = stage_interface.GetSprite("pause_eu").outer.height * 1.8f;
+			pauseScale.x = stage_interface.GetSprite("pause_eu").outer.width * 1.8f;
+			pause_img.transform.localScale = pauseScale;
 			scroll_infinity.spriteName = "scroll_eu";
 			stamp_img2.spriteName = "stamp00_eu";
 		}
