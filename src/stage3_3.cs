@@ -1,6 +1,3 @@
-using Boo.Lang.Runtime;
-
-
 using System;
 
 [System.Serializable]
