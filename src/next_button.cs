@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class next_button : UnityEngine.MonoBehaviour {
-	public next_button ()
-	{
-	}
-	
 	public void OnClick ()
 	{
 		// Sends the stage after the last completed one as a string, so CompNo 3 sends "4".

@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class nextstage_button : UnityEngine.MonoBehaviour {
-	public nextstage_button ()
-	{
-	}
-	
 	public void OnClick ()
 	{
 		// Forwards the click to the stage object. No error occurs if nothing handles the message.

@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class rigid_exp_eff : UnityEngine.MonoBehaviour {
-	public rigid_exp_eff ()
-	{
-	}
-	
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
 		// Only objects tagged Enemy react. The hit position goes along so the enemy knows where

@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class scroll_nguiOff : UnityEngine.MonoBehaviour {
-	public scroll_nguiOff ()
-	{
-	}
-	
 	public void OnClick ()
 	{
 		// Forwards the click to the menu object. No error occurs if nothing handles the message.

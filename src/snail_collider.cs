@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class snail_collider : UnityEngine.MonoBehaviour {
-	public snail_collider ()
-	{
-	}
-	
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
 		// Matches on the object name, not its tag.

@@ -6,10 +6,6 @@ using System;
 public class snail_dead_collider : UnityEngine.MonoBehaviour {
 	public Boss2 Boss2 = null;
 	
-	public snail_dead_collider ()
-	{
-	}
-	
 	public IEnumerator OnTriggerEnter (UnityEngine.Collider other)
 	{
 		// The collider is off for two seconds, so one hit calls enemy_dead once. The coroutine

@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class snail_delet_collider : UnityEngine.MonoBehaviour {
-	public snail_delet_collider ()
-	{
-	}
-	
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
 		if (other.gameObject.tag == "rigidbody")

@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class stage3_3 : UnityEngine.MonoBehaviour {
-	public stage3_3 ()
-	{
-	}
-	
 	public void OnTriggerEnter (UnityEngine.Collider other)
 	{
 		// Disabling the collider first makes the animation play once, not on every later contact.

@@ -8,10 +8,6 @@ public class stage_del : UnityEngine.MonoBehaviour {
 	
 	public bool Boss = false;
 	
-	public stage_del ()
-	{
-	}
-	
 	public void Start ()
 	{
 		// The object's name must be an integer stage number, or Parse throws. Stages past CompNo+1

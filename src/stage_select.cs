@@ -2,10 +2,6 @@ using System;
 
 [System.Serializable]
 public class stage_select : UnityEngine.MonoBehaviour {
-	public stage_select ()
-	{
-	}
-	
 	public void OnClick ()
 	{
 		// Forwards the click to the menu object. No error occurs if nothing handles the message.
