@@ -79,7 +79,7 @@ public class status_ngui_manager : MonoBehaviour
 	/// This is the collectible total used as the percentage divisor, not a health value. For
 	/// example, 28 collected of 35 gives 80%.
 	/// </summary>
-	private float hpMax;
+	private float paperMax;
 
 	private float paperGet;
 
@@ -87,7 +87,7 @@ public class status_ngui_manager : MonoBehaviour
 
 	public status_ngui_manager()
 	{
-		hpMax = 35;
+		paperMax = 35;
 		// One counter per collectible kind, indexed 0 to 6 by pepper_get.
 		paper_arr = new int[7];
 	}
@@ -141,7 +141,7 @@ public class status_ngui_manager : MonoBehaviour
 		paper_arr[index] = paper_arr[index] + 1;
 		paperGet += 1;
 		// The percentage is floored. For example, 17 of 35 is 48.57, which becomes 48.
-		GameState.Stobj.SendMessage("collar_font_R", Mathf.FloorToInt(paperGet / hpMax * 100), SendMessageOptions.DontRequireReceiver);
+		GameState.Stobj.SendMessage("collar_font_R", Mathf.FloorToInt(paperGet / paperMax * 100), SendMessageOptions.DontRequireReceiver);
 		GameState.Stobj.SendMessage("VegetableGet_BGM1", SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -275,9 +275,9 @@ public class status_ngui_manager : MonoBehaviour
 				PlayerPrefs.SetInt("CompNo", PlayerPrefs.GetInt("CompNo") + 1);
 			}
 			// Only the best percentage per stage is kept.
-			if (PlayerPrefs.GetInt("vezi_papper" + Ap_int) < Mathf.FloorToInt(paperGet / hpMax * 100))
+			if (PlayerPrefs.GetInt("vezi_papper" + Ap_int) < Mathf.FloorToInt(paperGet / paperMax * 100))
 			{
-				PlayerPrefs.SetInt("vezi_papper" + Ap_int, Mathf.FloorToInt(paperGet / hpMax * 100));
+				PlayerPrefs.SetInt("vezi_papper" + Ap_int, Mathf.FloorToInt(paperGet / paperMax * 100));
 			}
 			GameState.Stobj.SendMessage("GoalBgm1", SendMessageOptions.DontRequireReceiver);
 			ani_goal.SetActiveRecursively(true);
@@ -297,7 +297,7 @@ public class status_ngui_manager : MonoBehaviour
 			fadein.SetActiveRecursively(false);
 			yield return new WaitForSeconds(1.5f);
 			// Labels appear in the fixed order 3, 2, 6, 0, 5, 4, 1, 0.3 seconds apart. 7 kinds
-			// times 5 gives the 35 in hpMax.
+			// times 5 gives the 35 in paperMax.
 			v_label3.text = paper_arr[3] + "/5";
 			yield return new WaitForSeconds(0.3f);
 			v_label2.text = paper_arr[2] + "/5";
@@ -315,10 +315,10 @@ public class status_ngui_manager : MonoBehaviour
 			GameState.Stobj.SendMessage("Stamp_BGM1", SendMessageOptions.DontRequireReceiver);
 			stamp.SetActiveRecursively(true);
 			gameover_button.SetActiveRecursively(true);
-			v_goukei.text = Mathf.FloorToInt(paperGet / hpMax * 100) + "%";
+			v_goukei.text = Mathf.FloorToInt(paperGet / paperMax * 100) + "%";
 			// The stamp tiers are 0–50, 51–85, 86–99, and 100 (35 of 35). Each tier has a Japanese
 			// sprite and another-language sprite.
-			if (Mathf.FloorToInt(paperGet / hpMax * 100) <= 50)
+			if (Mathf.FloorToInt(paperGet / paperMax * 100) <= 50)
 			{
 				if (Application.systemLanguage.ToString() == "Japanese")
 				{
@@ -329,7 +329,7 @@ public class status_ngui_manager : MonoBehaviour
 					stamp_img.spriteName = "stamp05";
 				}
 			}
-			else if (Mathf.FloorToInt(paperGet / hpMax * 100) <= 85)
+			else if (Mathf.FloorToInt(paperGet / paperMax * 100) <= 85)
 			{
 				if (Application.systemLanguage.ToString() == "Japanese")
 				{
@@ -340,7 +340,7 @@ public class status_ngui_manager : MonoBehaviour
 					stamp_img.spriteName = "stamp06";
 				}
 			}
-			else if (Mathf.FloorToInt(paperGet / hpMax * 100) <= 99)
+			else if (Mathf.FloorToInt(paperGet / paperMax * 100) <= 99)
 			{
 				if (Application.systemLanguage.ToString() == "Japanese")
 				{

@@ -7,17 +7,17 @@ public class twtter : MonoBehaviour
 	public virtual void OnClick()
 	{
 		var str = "https://twitter.com/intent/tweet?&text={0}";
-		string jp = null;
+		string url = null;
 		if (Application.systemLanguage.ToString() == "Japanese")
 		{
 			// The message is URL-escaped so spaces, the link and Japanese text survive in the
 			// query string.
-			jp = string.Format(str, WWW.EscapeURL("かぼちゃの王子様 http://game.example/PumpkinPrince/"));
+			url = string.Format(str, WWW.EscapeURL("かぼちゃの王子様 http://game.example/PumpkinPrince/"));
 		}
 		else
 		{
-			jp = string.Format(str, WWW.EscapeURL("PumpkinPrince http://game.example/PumpkinPrince/"));
+			url = string.Format(str, WWW.EscapeURL("PumpkinPrince http://game.example/PumpkinPrince/"));
 		}
-		Application.OpenURL(jp);
+		Application.OpenURL(url);
 	}
 }
