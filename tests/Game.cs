@@ -32,8 +32,11 @@ public abstract class Game {
 			build(name);
 			change();
 		};
-		Engine.Load(Array.IndexOf(Engine.levels, scene));
-		Engine.build = build;
+		try {
+			Engine.Load(Array.IndexOf(Engine.levels, scene));
+		} finally {
+			Engine.build = build;
+		}
 	}
 
 	/// <summary>Saved data of a player who has launched before.</summary>
